@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         /// </summary>
         static readonly AttributeTag[] AttributesForDataCaptureConfiguration = new[] { AttributeTag.ModAccMeasurementEnabled, AttributeTag.ModAccSpectrumInverted, AttributeTag.ModAccSynchronizationMode, AttributeTag.ModAccIQOriginOffsetRemovalEnabled, AttributeTag.ModAccIQGainImbalanceRemovalEnabled, AttributeTag.ModAccIQQuadratureErrorRemovalEnabled, AttributeTag.ModAccRRCFilterEnabled, AttributeTag.ModAccMeasurementOffset, AttributeTag.ModAccMeasurementLength, AttributeTag.ModAccSlotType, AttributeTag.ModAccAveragingEnabled, AttributeTag.ModAccAveragingCount };
         readonly IMeasurementSettingsPanel settingsPanel;
-        readonly IEnumerable<string> resultBasedCheckStateCollectionIndexTags = new List<string> { AttributeTag.SubBlockIndex.ToString() };
+        readonly IEnumerable<string> resultBasedCheckStateCollectionIndexTags = new List<string> { AttributeTag.ChannelIndex.ToString() };
         readonly string measurementEnabledTag = AttributeTag.ModAccMeasurementEnabled.ToString();
         IEnumerable<ITrace> defaultVisibleTraces;
         IDriverAttribute measurementEnabledAttribute;
@@ -88,7 +88,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
 
         public override IEnumerable<IRepeatedAttributesCollection> CreateResultCollections()
         {
-            // Keeps the collection found for each index tag (only SubBlockIndex here) so
+            // Keeps the collection found for each index tag (only ChannelIndex here) so
             // UpdateResultsAvailability can refresh those collections later.
             var resultCollections = MeasurementResultsCollections.CreateResultsCollections();
             resultBasedCheckStateCollection = resultBasedCheckStateCollectionIndexTags

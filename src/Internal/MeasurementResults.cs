@@ -14,18 +14,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         public static System.Collections.Generic.IEnumerable<NationalInstruments.InstrumentFramework.RFSigAn.IDriverAttribute> CreateMeasurementResults()
         {
             // Every result attribute depends on this checker, either directly or through the two
-            // combined checkers below. It keys on the MeasurementEnabled tag, so all values here
+            // combined checkers below. It keys on the ModAccMeasurementEnabled tag, so all values here
             // follow the measurement's enabled state together.
             var measurementResultStateChecker = new NationalInstruments.InstrumentFramework.RFmx.RFSigAn.MeasurementResultStateChecker(MeasurementEnabledTag);
             // This checker combines the enabled check with a data-slot check, so attributes that
             // use it depend on both the enabled state and the data slot type. Despite the name, it
             // is the one that limits results to data slots. The I/Q and frequency results skip it
             // and use the enabled check alone.
-            var defaultStateChecker = new NationalInstruments.InstrumentFramework.RFmx.RFSigAn.VisibilityStateChecker(new System.Collections.Generic.List<NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IStateChecker>(){ measurementResultStateChecker, new ModAccSlotTypeStateChecker(ModAccSlotType.DataChecker) });
+            var defaultStateChecker = new NationalInstruments.InstrumentFramework.RFmx.RFSigAn.VisibilityStateChecker(new System.Collections.Generic.List<NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IStateChecker>(){ measurementResultStateChecker, new ModAccSlotTypeStateChecker(ModAccSlotType.Traffic) });
             // This is the pilot counterpart of the checker above. Only the pilot EVM, magnitude,
             // phase and rho results use it, so a new pilot-only result must be given this checker
             // rather than the data one.
-            var pilotStateChecker = new NationalInstruments.InstrumentFramework.RFmx.RFSigAn.VisibilityStateChecker(new System.Collections.Generic.List<NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IStateChecker>(){ measurementResultStateChecker, new ModAccSlotTypeStateChecker(ModAccSlotType.PilotChecker) });
+            var pilotStateChecker = new NationalInstruments.InstrumentFramework.RFmx.RFSigAn.VisibilityStateChecker(new System.Collections.Generic.List<NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IStateChecker>(){ measurementResultStateChecker, new ModAccSlotTypeStateChecker(ModAccSlotType.Pilot) });
             // Attributes are added in a fixed order, and the order does not follow the numeric
             // IDs. For example, chip rate error (7409833) sits between the phase error (7409795)
             // and composite rho (7409800). Moving lines changes the order callers see, not the
@@ -130,10 +130,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         /// </summary>
         private static readonly string MeasurementFolder = "ModAcc";
         /// <summary>
-        /// This is the tag string the enabled checker keys on, taken from the MeasurementEnabled
+        /// This is the tag string the enabled checker keys on, taken from the ModAccMeasurementEnabled
         /// enum member's name. Renaming that member changes the string. As a static readonly field
         /// it is set before the factory method first runs, so the checker never sees it unset.
         /// </summary>
-        private static readonly string MeasurementEnabledTag = ((AttributeTag.MeasurementEnabled).ToString());
+        private static readonly string MeasurementEnabledTag = ((AttributeTag.ModAccMeasurementEnabled).ToString());
     }
 }

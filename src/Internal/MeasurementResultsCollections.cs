@@ -186,7 +186,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         /// Cached string form of the tag that enables the measurement, used by the result state
         /// checker.
         /// </summary>
-        private static readonly string MeasurementEnabledTag = AttributeTag.MeasurementEnabled.ToString();
+        private static readonly string MeasurementEnabledTag = AttributeTag.ModAccMeasurementEnabled.ToString();
         #endregion
     }
 }

@@ -234,9 +234,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         /// <summary>
         /// Tag strings are cached once so that every checker and lookup uses the same text.
         /// </summary>
-        private static readonly string MeasurementTraceEnabledTag = AttributeTag.MeasurementTraceEnabled.ToString();
-        private static readonly string MeasurementEnabledTag = AttributeTag.MeasurementEnabled.ToString();
-        private static readonly string SlotTypeTag = AttributeTag.SlotType.ToString();
+        private static readonly string MeasurementTraceEnabledTag = AttributeTag.ModAccAllTracesEnabled.ToString();
+        private static readonly string MeasurementEnabledTag = AttributeTag.ModAccMeasurementEnabled.ToString();
+        private static readonly string SlotTypeTag = AttributeTag.ModAccSlotType.ToString();
         /// <summary>
         /// Selects signal 0 and result 0. The traces carry no channel index, so there is one
         /// instance of each trace, not one per channel.
