@@ -1,7 +1,6 @@
 // Stand-in for the host framework (not the framework itself): the interfaces between the host,
 // its measurements and the instrument.
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFSigAn
 {
@@ -17,7 +16,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         string SelectorString { get; }
         AttributeAccess Access { get; }
         object Value { get; }
-        Units Units { get; }
         string Text { get; }
         bool IsAvailable { get; }
 
@@ -59,7 +57,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
     public interface ITrace
     {
-        IDriverAttribute DataAttribute { get; }
         IEnumerable<IDriverAttribute> AttributesDeterminingAvailability { get; }
         string Label { get; }
         string XAxisLabel { get; }
