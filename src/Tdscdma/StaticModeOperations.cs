@@ -75,9 +75,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma
         /// </summary>
         private static (double X, double Y)[] FetchChannelCodePoints(IDriverOperations driverOperations, string selectorString, string traceName)
         {
-            double x0, dx;
-            var values = driverOperations.FetchTrace(selectorString, traceName, out x0, out dx);
-            return values.Select((value, code) => (x0 + code * dx, value)).ToArray();
+            var trace = FetchWaveform(driverOperations, selectorString, traceName);
+            return trace.Values.Select((value, code) => (trace.X0 + code * trace.Dx, value)).ToArray();
         }
     }
 }
