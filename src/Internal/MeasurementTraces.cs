@@ -124,7 +124,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
                 ConfigurationLexicon.ModAccCodeDomainErrorTrace),
 
                 TraceFactory.CreateCDETrace(CreatePointWaveformAttribute(
-                    Strings.CodeDomainError,
+                    Strings.MaximumCodeDomainError,
                     AttributeTag.MaximumCDE.ToString(),
                     traceStateChecker,
                     StaticModeOperations.FetchMaximumCodeDomainErrorTrace),
