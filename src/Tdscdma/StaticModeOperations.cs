@@ -15,8 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma
         /// </summary>
         public static Complex[] FetchModAccConstellationTrace(IDriverOperations driverOperations, string selectorString)
         {
-            double x0, dx;
-            var iq = driverOperations.FetchTrace(selectorString, "Constellation", out x0, out dx);
+            var iq = FetchWaveform(driverOperations, selectorString, "Constellation").Values;
             return Enumerable.Range(0, iq.Length / 2).Select(point => new Complex(iq[2 * point], iq[2 * point + 1])).ToArray();
         }
 
