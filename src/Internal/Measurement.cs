@@ -112,14 +112,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
         /// Relies on CreateResultCollections having run first; otherwise
         /// resultBasedCheckStateCollection is null and the loop throws.
         /// </summary>
-        protected override void UpdateResultsAvailability(IDriverOperations driverOperations, global::NationalInstruments.InstrumentFramework.RFSigAn.IDeviceCapabilities deviceCapabilities, IEnumerable<IDriverAttribute> modeAttributes, IRepeatedAttributeSourceManager collectionManager)
+        protected override void UpdateResultsAvailability(IDriverOperations driverOperations, IDeviceCapabilities deviceCapabilities, IEnumerable<IDriverAttribute> modeAttributes, IRepeatedAttributeSourceManager collectionManager)
         {
             // Every collection queries its counts first, and only then is any state checked, so
             // state checks see counts that are already current.
-            foreach (var observation in resultBasedCheckStateCollection)
-                observation.QueryCountAttributes(driverOperations, collectionManager);
-            foreach (var observation in resultBasedCheckStateCollection)
-                observation.CheckState(modeAttributes, collectionManager, (IDeviceCapabilities)deviceCapabilities);
+            foreach (var collection in resultBasedCheckStateCollection)
+                collection.QueryCountAttributes(driverOperations, collectionManager);
+            foreach (var collection in resultBasedCheckStateCollection)
+                collection.CheckState(modeAttributes, collectionManager, deviceCapabilities);
         }
     }
 }
