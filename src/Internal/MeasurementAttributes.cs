@@ -7,7 +7,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
 {
     internal static class MeasurementAttributes
     {
-        private const string MeasurementFolder = "ModAcc";
+        internal const string MeasurementFolder = "ModAcc";
 
         private const int SynchronizationModeAttributeId = 7409666;
         private const int MeasurementOffsetAttributeId = 7409667;

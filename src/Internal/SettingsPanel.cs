@@ -9,11 +9,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
     /// </summary>
     internal sealed class SettingsPanel : IMeasurementSettingsPanel
     {
-        private const string MeasurementFolder = "ModAcc";
-
         public IEnumerable<IDriverAttribute> GetSettings(IEnumerable<IDriverAttribute> modeAttributes)
         {
-            return modeAttributes.Where(attribute => attribute.Folder == MeasurementFolder && attribute.Access == AttributeAccess.ReadWrite).ToList();
+            return modeAttributes.Where(attribute => attribute.Folder == MeasurementAttributes.MeasurementFolder && attribute.Access == AttributeAccess.ReadWrite).ToList();
         }
     }
 }
