@@ -1,7 +1,6 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

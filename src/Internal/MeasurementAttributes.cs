@@ -1,6 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using System;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.ModAcc.Internal
