@@ -25,7 +25,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public string Folder { get; set; }
         public string SelectorString { get; set; }
         public AttributeAccess Access { get; set; }
-        public object DefaultValue { get; set; }
         public object Value { get; set; }
         public Units Units { get; set; }
         public IStateChecker StateChecker { get; set; }
@@ -182,7 +181,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 Folder = folderHintsString,
                 SelectorString = SingleElementSelectorStringsBuilder.Build(selectorString),
                 Access = access,
-                DefaultValue = defaultValue,
                 Value = defaultValue,
                 Units = units,
                 StateChecker = stateChecker,

@@ -9,15 +9,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         protected BaseMeasurement(IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection, IColorManager colorManager)
         {
             ModeAttributes = modeAttributes;
-            ModeMarkerCollection = modeMarkerCollection;
-            ColorManager = colorManager;
         }
 
         protected IEnumerable<IDriverAttribute> ModeAttributes { get; }
-
-        protected IMarkerCollection ModeMarkerCollection { get; }
-
-        protected IColorManager ColorManager { get; }
 
         public abstract string Name { get; }
 
